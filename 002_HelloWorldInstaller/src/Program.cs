@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Reflection;
 using System.IO;
+using System.Runtime.CompilerServices;
 
 namespace HelloWorldInstaller
 {
@@ -17,6 +18,14 @@ namespace HelloWorldInstaller
 			
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
+			Run(args);
+		}
+
+		// Kept from inlining, so that Form1 and the controller type of its field are loaded only once
+		// the resolver above is registered.
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static void Run(string[] args)
+		{
 			Application.Run(new Form1(args));
 		}
 
