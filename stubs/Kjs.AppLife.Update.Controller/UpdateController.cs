@@ -18,7 +18,6 @@ namespace Kjs.AppLife.Update.Controller
 	[Flags]
 	public enum ApplyUpdateOptions
 	{
-		None = 0,
 		AutoClose = 1,
 		NoRestart = 2,
 		NoUpdateWindow = 4
