@@ -1,6 +1,5 @@
 using Kjs.AppLife.Update.Engine.Core;
 using System.IO;
-using System.IO.Compression;
 
 namespace DynamicCodeActions
 {
