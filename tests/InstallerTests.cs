@@ -132,7 +132,7 @@ namespace HelloWorldInstaller.Tests
 			{
 				Thread.Sleep(5000);
 				Assert.False(installer.HasExited);
-				Process.GetProcessById(installer.Id).Kill();
+				installer.Kill();
 			}
 		}
 	}
